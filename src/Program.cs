@@ -60,12 +60,12 @@ namespace WebPageReader
                 doc.Add(element);
                 AppDomain root = AppDomain.CurrentDomain;
                 string path = root.RelativeSearchPath ?? root.BaseDirectory;
-                path = string.Format(@"{0}\{1}", path, "Log");
+                path = System.IO.Path.Combine(path, "Log");
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
                 }
-                string filename = string.Format(@"{0}\{1:yyyy-dd-MM-HH-mm-ss}.xml", path, DateTime.Now);
+                string filename = System.IO.Path.Combine(path, string.Format("{0:yyyy-dd-MM-HH-mm-ss}.xml", DateTime.Now));
                 System.IO.File.WriteAllText(filename, string.Empty);
                 doc.Save(filename);
             }
@@ -95,12 +95,12 @@ namespace WebPageReader
                 doc.Add(element);
                 AppDomain root = AppDomain.CurrentDomain;
                 string path = root.RelativeSearchPath ?? root.BaseDirectory;
-                path = string.Format(@"{0}\{1}", path, "Log2");
+                path = System.IO.Path.Combine(path, "Log2");
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
                 }
-                string filename = string.Format(@"{0}\{1:yyyy-dd-MM-HH-mm-ss}.xml", path, DateTime.Now);
+                string filename = System.IO.Path.Combine(path, string.Format("{0:yyyy-dd-MM-HH-mm-ss}.xml", DateTime.Now));
                 System.IO.File.WriteAllText(filename, string.Empty);
                 doc.Save(filename);
             }
@@ -222,7 +222,6 @@ namespace WebPageReader
         }
         public static List<Model.Item2> ReadPage2(string link, string firma = "icdas")
         {
-            link = "https://www.demirhaber.com/in%C5%9Faat%20demiri%20fiyatlar%C4%B1%20.aspx";
             var web = new HtmlWeb();
             List<Model.Item2> items = new List<Model.Item2>();
             var document = web.Load(link);
