@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -47,6 +48,16 @@ namespace WebPageReader.Tests
                 ((Button)frm.Controls[buton]).PerformClick();
             }
             return (DataGridView)frm.Controls["dataGridView1"];
+        }
+
+        private static string Dosya(string ad)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ad);
+        }
+
+        private static string SonLog(string klasor)
+        {
+            return File.ReadAllText(new DirectoryInfo(Dosya(klasor)).GetFiles("*.xml").OrderBy(f => f.LastWriteTime).Last().FullName);
         }
 
         [Fact]
@@ -102,6 +113,52 @@ namespace WebPageReader.Tests
                 Assert.Equal("18.950,25", grid.Rows[2].Cells["Kalin"].Value);
                 Assert.Equal("10.12.2026", grid.Rows[2].Cells["Tarih"].Value);
             }
+        }
+
+        [Fact]
+        public void Kaydet_LogaVeTabloyaYazar_KayitlarGosterir()
+        {
+            int once = Utils.GetYourData().Rows.Count;
+            using (frmMain frm = new frmMain(1))
+            {
+                DataTable kayitlar = (DataTable)Tikla(frm, "btnOku", "btnKaydet", "btnKayitlar").DataSource;
+                Assert.Equal(once + 4, kayitlar.Rows.Count);
+                DataRow son = kayitlar.Rows[once + 3];
+                Assert.Equal("Hasır Çelik", son["GRUPADI"]);
+                Assert.Equal("Q188", son["cap"]);
+                Assert.Equal(0m, son["fiyat"]);
+            }
+            Assert.Contains("<Fiyat>19250,50</Fiyat>", SonLog("Log"));
+        }
+
+        [Fact]
+        public void Otomatik_BolgeFiyatlariniOkurKaydederVeKapanir()
+        {
+            DataTable tablo = new DataTable();
+            tablo.ReadXml(Dosya("demirfiyatlari2.xml"));
+            int once = tablo.Rows.Count;
+            GlobalVariables.WorkType = 1;
+            try
+            {
+                frmMain frm = new frmMain(2);
+                frm.Show();
+                for (int i = 0; i < 100 && !frm.IsDisposed; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.True(frm.IsDisposed);
+            }
+            finally
+            {
+                GlobalVariables.WorkType = 0;
+            }
+            tablo = new DataTable();
+            tablo.ReadXml(Dosya("demirfiyatlari2.xml"));
+            Assert.Equal(once + 3, tablo.Rows.Count);
+            Assert.Equal(18950.25m, tablo.Rows[once + 2]["kalin"]);
+            Assert.Equal(new DateTime(2026, 12, 10), tablo.Rows[once + 2]["tarih"]);
+            Assert.Contains("<Bolge>İç Anadolu</Bolge>", SonLog("Log2"));
         }
     }
 }
