@@ -2,7 +2,7 @@ namespace WebPageReader
 {
     public static class GlobalVariables
     {
-        public const string Pass = "GKx2P/7cZ#wf4e:?";
+        public static readonly string Pass = System.Configuration.ConfigurationManager.AppSettings["Pass"];
         public static int WorkType;
     }
 }

@@ -114,25 +114,29 @@ namespace WebPageReader
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;
             System.Data.DataTable datatable = new System.Data.DataTable();
-            System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
-            @"Provider=VFPOLEDB.1;" + "Data Source=" + path);
-            connection.Open();
-            if (connection.State == System.Data.ConnectionState.Open)
+            using (System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
+            @"Provider=VFPOLEDB.1;" + "Data Source=" + path))
             {
-                foreach (var item in items)
+                connection.Open();
+                if (connection.State == System.Data.ConnectionState.Open)
                 {
-                    System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
-                        "insert into demirfiyatlari2 ( islemtarih, bolge, kalin, ince, tarih ) " +
-                        "values ( ?, ?, ?, ?, ? )"
-                        , connection);
-                    cmd.Parameters.AddWithValue("parmSlot1", DateTime.Now);
-                    cmd.Parameters.AddWithValue("parmSlot2", item.Bolge);
-                    cmd.Parameters.AddWithValue("parmSlot3", Convert.ToDecimal(item.Kalin));
-                    cmd.Parameters.AddWithValue("parmSlot4", Convert.ToDecimal(item.Ince));
-                    cmd.Parameters.AddWithValue("parmSlot5", Convert.ToDateTime(item.Tarih));
-                    cmd.ExecuteNonQuery();
+                    foreach (var item in items)
+                    {
+                        using (System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
+                            "insert into demirfiyatlari2 ( islemtarih, bolge, kalin, ince, tarih ) " +
+                            "values ( ?, ?, ?, ?, ? )"
+                            , connection))
+                        {
+                            cmd.Parameters.AddWithValue("parmSlot1", DateTime.Now);
+                            cmd.Parameters.AddWithValue("parmSlot2", item.Bolge);
+                            cmd.Parameters.AddWithValue("parmSlot3", Convert.ToDecimal(item.Kalin));
+                            cmd.Parameters.AddWithValue("parmSlot4", Convert.ToDecimal(item.Ince));
+                            cmd.Parameters.AddWithValue("parmSlot5", Convert.ToDateTime(item.Tarih));
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    connection.Close();
                 }
-                connection.Close();
             }
         }
         public static void SetItemsToDb(List<Model.Item> items)
@@ -140,26 +144,30 @@ namespace WebPageReader
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;
             System.Data.DataTable datatable = new System.Data.DataTable();
-            System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
-            @"Provider=VFPOLEDB.1;" + "Data Source=" + path);
-            connection.Open();
-            if (connection.State == System.Data.ConnectionState.Open)
+            using (System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
+            @"Provider=VFPOLEDB.1;" + "Data Source=" + path))
             {
-                foreach (var item in items)
+                connection.Open();
+                if (connection.State == System.Data.ConnectionState.Open)
                 {
-                    System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
-                        "insert into demirfiyatlari ( tarih, firma, cap, standart,fiyat ,GRUPADI) " +
-                        "values ( ?, ?, ?, ?, ? , ? )"
-                        , connection);
-                    cmd.Parameters.AddWithValue("parmSlot1", DateTime.Now);
-                    cmd.Parameters.AddWithValue("parmSlot2", item.Firma);
-                    cmd.Parameters.AddWithValue("parmSlot3", item.Cap);
-                    cmd.Parameters.AddWithValue("parmSlot4", item.Standart);
-                    cmd.Parameters.AddWithValue("parmSlot5", item.Fiyat);
-                    cmd.Parameters.AddWithValue("parmSlot6", item.GrupAdi);
-                    cmd.ExecuteNonQuery();
+                    foreach (var item in items)
+                    {
+                        using (System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
+                            "insert into demirfiyatlari ( tarih, firma, cap, standart,fiyat ,GRUPADI) " +
+                            "values ( ?, ?, ?, ?, ? , ? )"
+                            , connection))
+                        {
+                            cmd.Parameters.AddWithValue("parmSlot1", DateTime.Now);
+                            cmd.Parameters.AddWithValue("parmSlot2", item.Firma);
+                            cmd.Parameters.AddWithValue("parmSlot3", item.Cap);
+                            cmd.Parameters.AddWithValue("parmSlot4", item.Standart);
+                            cmd.Parameters.AddWithValue("parmSlot5", item.Fiyat);
+                            cmd.Parameters.AddWithValue("parmSlot6", item.GrupAdi);
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    connection.Close();
                 }
-                connection.Close();
             }
         }
         public static System.Data.DataTable GetYourData()
@@ -167,15 +175,19 @@ namespace WebPageReader
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;
             System.Data.DataTable datatable = new System.Data.DataTable();
-            System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
-            @"Provider=VFPOLEDB.1;" + "Data Source=" + path);
-            connection.Open();
-            if (connection.State == System.Data.ConnectionState.Open)
+            using (System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
+            @"Provider=VFPOLEDB.1;" + "Data Source=" + path))
             {
-                System.Data.OleDb.OleDbCommand com = new System.Data.OleDb.OleDbCommand("select * from demirfiyatlari", connection);
-                System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(com);
-                da.Fill(datatable);
-                connection.Close();
+                connection.Open();
+                if (connection.State == System.Data.ConnectionState.Open)
+                {
+                    using (System.Data.OleDb.OleDbCommand com = new System.Data.OleDb.OleDbCommand("select * from demirfiyatlari", connection))
+                    using (System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(com))
+                    {
+                        da.Fill(datatable);
+                        connection.Close();
+                    }
+                }
             }
             return datatable;
         }

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection
+    public class OleDbConnection : ComponentModel.Component
     {
         private string folder;
 
@@ -43,7 +43,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbCommand
+    public class OleDbCommand : ComponentModel.Component
     {
         private string text;
         private OleDbConnection connection;
@@ -87,7 +87,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataAdapter
+    public class OleDbDataAdapter : ComponentModel.Component
     {
         private OleDbCommand command;
 
