@@ -113,7 +113,6 @@ namespace WebPageReader
         {
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;
-            System.Data.DataTable datatable = new System.Data.DataTable();
             using (System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
             @"Provider=VFPOLEDB.1;" + "Data Source=" + path))
             {
@@ -143,7 +142,6 @@ namespace WebPageReader
         {
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;
-            System.Data.DataTable datatable = new System.Data.DataTable();
             using (System.Data.OleDb.OleDbConnection connection = new System.Data.OleDb.OleDbConnection(
             @"Provider=VFPOLEDB.1;" + "Data Source=" + path))
             {
