@@ -199,31 +199,31 @@ namespace WebPageReader
             List<Model.Item> items = new List<Model.Item>();
             var document = web.Load(link);
             int count = 0;
-            foreach (var item in document.DocumentNode.Element("html").Element("body").Element("form").Descendants("table"))
+            foreach (var table in document.DocumentNode.Element("html").Element("body").Element("form").Descendants("table"))
             {
                 count++;
                 string GrupAdi = string.Empty;
                 if (count > 1)
                 {
-                    foreach (var item2 in item.Descendants("tr"))
+                    foreach (var row in table.Descendants("tr"))
                     {
-                        if (item2.Elements("td").Count() > 1 && !item2.Attributes.Any(v => v.Name == "bgcolor" && v.Value == "#507CD1"))
+                        if (row.Elements("td").Count() > 1 && !row.Attributes.Any(v => v.Name == "bgcolor" && v.Value == "#507CD1"))
                         {
                             decimal tempFiyat;
-                            var fiyat = decimal.TryParse(HttpUtility.HtmlDecode(item2.Elements("td").ElementAt(2).Element("div").Element("span").InnerText).Trim(), System.Globalization.NumberStyles.Any, new System.Globalization.CultureInfo("tr-Tr"), out tempFiyat) ? tempFiyat : 0;
+                            var fiyat = decimal.TryParse(HttpUtility.HtmlDecode(row.Elements("td").ElementAt(2).Element("div").Element("span").InnerText).Trim(), System.Globalization.NumberStyles.Any, new System.Globalization.CultureInfo("tr-Tr"), out tempFiyat) ? tempFiyat : 0;
                             items.Add(new Model.Item()
                             {
                                 GrupAdi = GrupAdi,
-                                Cap = HttpUtility.HtmlDecode(item2.Elements("td").ElementAt(0).Element("div").Element("span").InnerText.Trim()).Trim(),
-                                Standart = HttpUtility.HtmlDecode(item2.Elements("td").ElementAt(1).Element("div").Element("span").InnerText.Trim()).Trim(),
+                                Cap = HttpUtility.HtmlDecode(row.Elements("td").ElementAt(0).Element("div").Element("span").InnerText.Trim()).Trim(),
+                                Standart = HttpUtility.HtmlDecode(row.Elements("td").ElementAt(1).Element("div").Element("span").InnerText.Trim()).Trim(),
                                 Fiyat = fiyat,
                                 Firma = firma
                             });
                             continue;
                         }
-                        if (item2.Descendants("div").Any() && item2.Elements("td").Count() == 1)
+                        if (row.Descendants("div").Any() && row.Elements("td").Count() == 1)
                         {
-                            GrupAdi = item2.Descendants("div").ElementAt(0).InnerText.Trim();
+                            GrupAdi = row.Descendants("div").ElementAt(0).InnerText.Trim();
                         }
                     }
                 }
@@ -236,16 +236,16 @@ namespace WebPageReader
             List<Model.Item2> items = new List<Model.Item2>();
             var document = web.Load(link);
             int count = 0;
-            foreach (var item3 in document.DocumentNode.Descendants("table").FirstOrDefault(x => x.Attributes.Any(a => a.Name == "id" && a.Value == "ctl00_ContentPlaceHolder1_GridViewBolgeFiyatlar")).Descendants("tr"))
+            foreach (var row in document.DocumentNode.Descendants("table").FirstOrDefault(x => x.Attributes.Any(a => a.Name == "id" && a.Value == "ctl00_ContentPlaceHolder1_GridViewBolgeFiyatlar")).Descendants("tr"))
             {
                 count++;
                 var item = new Model.Item2();
                 if (count > 1)
                 {
-                    item.Bolge = HttpUtility.HtmlDecode(item3.Elements("th").ElementAt(0).InnerText);
-                    item.Kalin = HttpUtility.HtmlDecode(item3.Elements("td").ElementAt(0).Element("span").InnerText);
-                    item.Ince = HttpUtility.HtmlDecode(item3.Elements("td").ElementAt(1).Element("span").InnerText);
-                    item.Tarih = HttpUtility.HtmlDecode(item3.Elements("td").ElementAt(2).InnerText);
+                    item.Bolge = HttpUtility.HtmlDecode(row.Elements("th").ElementAt(0).InnerText);
+                    item.Kalin = HttpUtility.HtmlDecode(row.Elements("td").ElementAt(0).Element("span").InnerText);
+                    item.Ince = HttpUtility.HtmlDecode(row.Elements("td").ElementAt(1).Element("span").InnerText);
+                    item.Tarih = HttpUtility.HtmlDecode(row.Elements("td").ElementAt(2).InnerText);
                     items.Add(item);
                 }
             }
