@@ -168,7 +168,7 @@ namespace WebPageReader
                 }
             }
         }
-        public static System.Data.DataTable GetYourData()
+        public static System.Data.DataTable GetItemsFromDb()
         {
             AppDomain root = AppDomain.CurrentDomain;
             string path = root.RelativeSearchPath ?? root.BaseDirectory;

@@ -57,7 +57,7 @@ namespace WebPageReader
 
         private void btnKayitlar_Click(object sender, EventArgs e)
         {
-            dataGridView1.DataSource = Utils.GetYourData();
+            dataGridView1.DataSource = Utils.GetItemsFromDb();
         }
     }
 }

@@ -118,7 +118,7 @@ namespace WebPageReader.Tests
         [Fact]
         public void Kaydet_LogaVeTabloyaYazar_KayitlarGosterir()
         {
-            int once = Utils.GetYourData().Rows.Count;
+            int once = Utils.GetItemsFromDb().Rows.Count;
             using (frmMain frm = new frmMain(1))
             {
                 DataTable kayitlar = (DataTable)Tikla(frm, "btnOku", "btnKaydet", "btnKayitlar").DataSource;
